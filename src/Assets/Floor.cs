@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Floor : MonoBehaviour {
+
+    public float spawnX;
+    public float spawnY;
+    public float dropPosition;
+    private Rigidbody2D rbody;
+    public int SPEED = -10;
+    // Use this for initialization
+    void Start()
+    {
+        rbody = GetComponent<Rigidbody2D>();
+        rbody.velocity = new Vector2(SPEED, 0);
+        rbody.position = new Vector2(spawnX, spawnY);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector2 vec = rbody.position;
+        if (vec.x < dropPosition)
+        {
+            rbody.isKinematic = false;
+        }
+        if (rbody.position.y < -10)
+        {
+            Destroy(gameObject);
+            Destroy(this);
+        }
+
+    }
+
+}
