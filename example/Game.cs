@@ -1,11 +1,11 @@
-// The host's part: builds the scenes, as Unity's editor would, and runs the frames with the keys from standard input.
+// The host's part: builds the scenes, as Unity's editor would, and runs frames with keys from standard input.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class Game
 {
-    // An object at (x, y), with a body if kinematic is given, and a box 1 high if it has a width.
+    // With a body if kinematic is given, and a box 1 high if it has a width.
     static GameObject Make(string name, float x, float y, bool? kinematic = null, float width = 0, string tag = null, bool prefab = false)
     {
         var go = new GameObject(name, prefab) { tag = tag };
@@ -22,15 +22,6 @@ public static class Game
         return floor.gameObject;
     }
 
-    static void Fish(string tag, float y, float spawnTime)
-    {
-        var fish = Make(tag, 0, 0, true, 1, tag, true);
-        fish.GetComponent<BoxCollider2D>().isTrigger = true;
-        fish.AddComponent<Fish>().speed = -12;
-        var spawner = Make("FishController", 15, y).AddComponent<FishController>();
-        (spawner.fish, spawner.spawnTime, spawner.spawnPosition) = (fish, spawnTime, spawner.transform);
-    }
-
     static void StartScene()
     {
         new GameObject("StartGame").AddComponent<StartGame>();
@@ -42,11 +33,9 @@ public static class Game
         var cat = Make("Cat", -3, 0, false, 1);
         cat.AddComponent<Animator>();
         var player = cat.AddComponent<PlayerControl>();
-        player.jumpSound = cat.AddComponent<AudioSource>();
-        player.scoreText = new GameObject("Score").AddComponent<Text>();
-        player.gameOverText = new GameObject("GameOver").AddComponent<Text>();
+        (player.jumpSound, player.scoreText, player.gameOverText) = (cat.AddComponent<AudioSource>(), cat.AddComponent<Text>(), cat.AddComponent<Text>());
 
-        // Pieces 5 wide come each half second at speed 10, so they abut; the first, 25 wide, meets the first that comes.
+        // Pieces 5 wide every 0.5 s at speed 10 abut; the first, 25 wide, meets the first to come.
         Floor(5, 25, -22, false);
         var floors = Make("Floorcontroller", 15, -2).AddComponent<Floorcontroller>();
         (floors.FLOOR_TIME, floors.spawnPosition, floors.floor) = (0.5f, floors.transform, Floor(15, 5, -12, true));
@@ -58,18 +47,24 @@ public static class Game
         var cars = Make("ObstacleManager", 15, 3).AddComponent<ObstacleManager>();
         (cars.obstacle, cars.spawnTime, cars.numberOfFrames, cars.spawnPosition) = (car, 2, 3000, cars.transform);
 
-        Fish("Fish", -0.5f, 1.5f);
-        Fish("AlienFish", 1.5f, 7);
+        foreach (var (tag, y, spawnTime) in new[] { ("Fish", -0.5f, 1.5f), ("AlienFish", 1.5f, 3f) })
+        {
+            var fish = Make(tag, 0, 0, true, 1, tag, true);
+            fish.GetComponent<BoxCollider2D>().isTrigger = true;
+            fish.AddComponent<Fish>().speed = -12;
+            var spawner = Make("FishController", 15, y).AddComponent<FishController>();
+            (spawner.fish, spawner.spawnTime, spawner.spawnPosition) = (fish, spawnTime, spawner.transform);
+        }
 
         var buildings = new GameObject("BuildingController").AddComponent<BuildingController>();
-        buildings.widths = new[] { 40, 50, 60, 45, 55 };
-        buildings.Positions = buildings.widths.Select((w, i) => Make("Position", 20, 2 + i / 2f).transform).ToArray();
-        buildings.Buildings = buildings.widths.Select((w, i) => Make("Building" + i, 0, 0, true, 0, null, true).AddComponent<Building>().gameObject).ToArray();
+        buildings.widths = new[] { 10, 12, 14, 11, 13 };
+        buildings.Buildings = buildings.widths.Select((w, i) => Make("Building" + i, 20, 2 + i / 2f, true, 0, null, true).AddComponent<Building>().gameObject).ToArray();
+        buildings.Positions = buildings.Buildings.Select(b => b.transform).ToArray();
 
         var cloud = Make("Cloud", 12, 6, true).AddComponent<Cloud>();
         (cloud.moveto, cloud.leftside) = (new Vector2(25, 6), -20);
         var background = Make("Background", 0, 0, true).AddComponent<BackgroundController>();
-        (background.speed, background.end) = (-1, -30);
+        (background.speed, background.end) = (-2, -10);
     }
 
     public static void Register()
@@ -78,16 +73,15 @@ public static class Game
         Engine.Scenes["Car Obstacle Test"] = Level;
     }
 
-    // A line holds one frame's keys (left, right, space); a leading number repeats it for so many frames.
     static void Main(string[] args)
     {
         Register();
         Engine.Load(args.Length > 0 ? args[0] : "Start");
         for (string line; (line = System.Console.ReadLine()) != null;)
         {
-            var keys = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+            var keys = line.Split(' ');
             int frames = 1;
-            if (keys.Length > 0 && int.TryParse(keys[0], out int count)) (frames, keys) = (count, keys[1..]);
+            if (int.TryParse(keys[0], out int count)) (frames, keys) = (count, keys[1..]);
             for (; frames > 0; frames--)
             {
                 Engine.Frame(keys);

@@ -10,25 +10,18 @@ public struct Vector2
 {
     public float x, y;
     public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public static implicit operator Vector3(Vector2 v) => new Vector3 { x = v.x, y = v.y };
     public override string ToString() => $"({x:0.0}, {y:0.0})";
-}
-
-public struct Vector3
-{
-    public float x, y;
-    public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 }
 
 public struct Quaternion { }
 
 public class Object
 {
-    // The copy has a Transform of its own; the other components are copied with their fields.
-    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
+    // The copy gets its own Transform and copies of the other components.
+    public static GameObject Instantiate(GameObject original, Vector2 position, Quaternion rotation)
     {
         var copy = new GameObject(original.name) { tag = original.tag };
-        (copy.transform.position, copy.transform.rotation) = (position, rotation);
+        copy.transform.position = position;
         foreach (var c in original.components.Skip(1)) copy.Add((Component)c.MemberwiseClone());
         return copy;
     }
@@ -43,7 +36,6 @@ public class GameObject : Object
     public Transform transform;
     internal List<Component> components = new();
 
-    // A prefab stays out of the scene until it is instantiated.
     public GameObject(string name, bool prefab = false)
     {
         this.name = name;
@@ -72,7 +64,7 @@ public class Component : Object
 
 public class Transform : Component
 {
-    public Vector3 position;
+    public Vector2 position;
     public Quaternion rotation;
 }
 
@@ -83,7 +75,6 @@ public class MonoBehaviour : Component
     public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
     public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.calls.Add((this, methodName, Engine.time + time, repeatRate));
 
-    // Private methods get the engine's messages too.
     internal void Send(string methodName, params object[] args) =>
         GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 }
@@ -95,18 +86,13 @@ public class Rigidbody2D : Component
     public float mass = 1, gravityScale = 1;
     public Vector2 position { get => transform.position; set => transform.position = value; }
 
-    public void AddForce(Vector2 force)
-    {
-        velocity.x += force.x / mass * Engine.dt;
-        velocity.y += force.y / mass * Engine.dt;
-    }
+    public void AddForce(Vector2 force) { velocity.x += force.x / mass * Engine.dt; velocity.y += force.y / mass * Engine.dt; }
 }
 
-public class Collider2D : Component { public bool isTrigger; }
-public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1, 1); }
+public class Collider2D : Component { public bool isTrigger; public Vector2 size = new Vector2(1, 1); }
+public class BoxCollider2D : Collider2D { }
 public class Collision2D { public Transform transform; }
 
-// Animation and sound: a line a call.
 public class Animator : Component { public void SetTrigger(string name) => Console.WriteLine("animation: " + name); }
 public class AudioClip { }
 public class AudioSource : Component { public void Play() => Console.WriteLine("sound: " + gameObject.name); }
@@ -187,43 +173,23 @@ public static class Engine
         }
         var boxes = Object.FindObjectsOfType<BoxCollider2D>();
         var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-        for (int i = 0; i < boxes.Length; i++)
-            for (int j = i + 1; j < boxes.Length; j++)
-            {
-                BoxCollider2D a = boxes[i], c = boxes[j];
-                Vector2 p = a.transform.position, q = c.transform.position;
-                float ox = (a.size.x + c.size.x) / 2 - Math.Abs(q.x - p.x), oy = (a.size.y + c.size.y) / 2 - Math.Abs(q.y - p.y);
-                // Touching is contact too, so that a body at rest on another stays in contact.
-                if (ox < -0.01f || oy < -0.01f) continue;
-                now.Add((a, c));
-                bool trigger = a.isTrigger || c.isTrigger;
-                if (!trigger && ox > 0 && oy > 0) PushOut(a, c, ox < oy ? new Vector2(Math.Sign(q.x - p.x) * ox, 0) : new Vector2(0, Math.Sign(q.y - p.y) * oy));
-                if (contacts.Contains((a, c))) continue;
-                Enter(a, c, trigger);
-                Enter(c, a, trigger);
-            }
+        foreach (var (a, c) in boxes.SelectMany((a, i) => boxes.Skip(i + 1).Select(c => (a, c))))
+        {
+            Vector2 p = a.transform.position, q = c.transform.position;
+            float ox = (a.size.x + c.size.x) / 2 - Math.Abs(q.x - p.x), oy = (a.size.y + c.size.y) / 2 - Math.Abs(q.y - p.y);
+            if (ox <= 0 || oy <= 0) continue;
+            now.Add((a, c));
+            bool trigger = a.isTrigger || c.isTrigger;
+            // The lighter body that isn't kinematic moves out along the shallower axis and loses its velocity on it.
+            var b = trigger ? null : new[] { a, c }.Select(x => x.GetComponent<Rigidbody2D>()).Where(r => r != null && !r.isKinematic).OrderBy(r => r.mass).FirstOrDefault();
+            int away = b?.gameObject == a.gameObject ? -1 : 1;
+            if (b != null && ox < oy) (b.transform.position.x, b.velocity.x) = (b.transform.position.x + away * Math.Sign(q.x - p.x) * ox, 0);
+            else if (b != null) (b.transform.position.y, b.velocity.y) = (b.transform.position.y + away * Math.Sign(q.y - p.y) * oy, 0);
+            if (contacts.Contains((a, c))) continue;
+            foreach (var (self, other) in new[] { (a, c), (c, a) })
+                foreach (var m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+                    m.Send(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? other : new Collision2D { transform = other.transform });
+        }
         contacts = now;
-    }
-
-    // A contact begins: the scripts of one side hear of the other.
-    static void Enter(BoxCollider2D self, BoxCollider2D other, bool trigger)
-    {
-        foreach (var m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-            if (trigger) m.Send("OnTriggerEnter2D", other);
-            else m.Send("OnCollisionEnter2D", new Collision2D { transform = other.transform });
-    }
-
-    // A body that isn't kinematic leaves a solid box by the overlap d, from a to c, and loses its velocity on that axis;
-    // of two such bodies, the lighter moves.
-    static void PushOut(BoxCollider2D a, BoxCollider2D c, Vector2 d)
-    {
-        Rigidbody2D ra = a.GetComponent<Rigidbody2D>(), rc = c.GetComponent<Rigidbody2D>();
-        bool moveA = ra != null && !ra.isKinematic, moveC = rc != null && !rc.isKinematic;
-        if (!moveA && !moveC) return;
-        var (b, away) = moveA && (!moveC || ra.mass <= rc.mass) ? (ra, -1) : (rc, 1);
-        b.transform.position.x += away * d.x;
-        b.transform.position.y += away * d.y;
-        if (d.x != 0) b.velocity.x = 0;
-        else b.velocity.y = 0;
     }
 }
