@@ -90,6 +90,7 @@ public class PlayerControl : MonoBehaviour {
         {
             Destroy(col.gameObject);
             count = count + 10;
+            scoreText.text = "Score: " + count;
         }
     }
 }
