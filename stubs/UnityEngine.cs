@@ -89,7 +89,7 @@ public class Rigidbody2D : Component
     public void AddForce(Vector2 force) { velocity.x += force.x / mass * Engine.dt; velocity.y += force.y / mass * Engine.dt; }
 }
 
-public class Collider2D : Component { public bool isTrigger; public Vector2 size = new Vector2(1, 1); }
+public class Collider2D : Component { public bool isTrigger; public Vector2 size = new(1, 1); }
 public class BoxCollider2D : Collider2D { }
 public class Collision2D { public Transform transform; }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The engine's state is shared, so the tests stay in this one class.
+// The engine is shared, so the tests stay in one class.
 public class GameTests
 {
     static GameTests() => Game.Register();
@@ -16,7 +16,6 @@ public class GameTests
         Engine.Load("Car Obstacle Test");
     }
 
-    // Plays frames with these keys held and returns what was printed.
     static string Play(int frames, params string[] keys)
     {
         var output = new StringWriter();
@@ -127,11 +126,13 @@ public class GameTests
         car.position = new Vector2(0, 21);
         Play(1);
         Assert.NotSame(car, Body("Car"));
+        Find<ObstacleManager>().numberOfFrames = 1;
         Play(140);
         car = Body("Car");
         car.position = new Vector2(0, -10.5f);
         Play(1);
         Assert.NotSame(car, Body("Car"));
+        Assert.True(Object.FindObjectsOfType<ObjectMover>().Length < 9);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class ObstacleManager : MonoBehaviour {
     void Update()
     {
         frames++;
-        float speedConst = ((float)frames) / numberOfFrames;
+        float speedConst = frames < numberOfFrames ? ((float)frames) / numberOfFrames : 1;
 
         if (cooldown < frames)
         {
