@@ -18,8 +18,7 @@ public class Floor : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Vector2 vec = rbody.position;
-        if (vec.x < dropPosition)
+        if (rbody.position.x < dropPosition)
         {
             rbody.isKinematic = false;
         }

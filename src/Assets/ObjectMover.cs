@@ -21,7 +21,6 @@ public class ObjectMover : MonoBehaviour {
     void Update()
     {
         rbody.velocity = new Vector2(Speed, -10);
-        Vector2 vec = rbody.position;
-        if (vec.y <= destroyPosition ||rbody.position.y >= maxY) { Destroy(gameObject); }
+        if (rbody.position.y <= destroyPosition ||rbody.position.y >= maxY) { Destroy(gameObject); }
     }
 }

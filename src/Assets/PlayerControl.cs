@@ -34,8 +34,7 @@ public class PlayerControl : MonoBehaviour {
 	void Update () {
         float moveHorizontal = Input.GetAxis("Horizontal");
         r_body.AddForce(new Vector2(10f * moveHorizontal, 0));
-         Vector2 vec = r_body.position;
-        if(vec.x >= 11.1){
+        if(r_body.position.x >= 11.1){
             r_body.position = new Vector2(11f, r_body.position.y);
         }
         if (Input.GetButtonDown("Jump")&&canJump)

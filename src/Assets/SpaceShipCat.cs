@@ -15,8 +15,7 @@ public class SpaceShipCat : MonoBehaviour {
     {
         float moveHorizontal = Input.GetAxis("Horizontal");
         rbody.AddForce(new Vector2(10f * moveHorizontal, 0));
-        Vector2 vec = rbody.position;
-        if (vec.x >= 11.1)
+        if (rbody.position.x >= 11.1)
         {
             rbody.position = new Vector2(11f, rbody.position.y);
             
