@@ -24,10 +24,10 @@ public class BuildingController : MonoBehaviour {
         {
             Spawn(Buildings[nextbuilding], Positions[nextbuilding]);
             frames = 0;
-            int temp = widths[nextbuilding];
+            int spawnedWidth = widths[nextbuilding];
 
             nextbuilding = pickbuilding();
-            waittime = widths[nextbuilding] + temp;
+            waittime = widths[nextbuilding] + spawnedWidth;
             print(waittime);
         }
 
